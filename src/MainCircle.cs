@@ -285,12 +285,12 @@ public class MainCircle : MonoBehaviour
                     }
 
                     // Passes through zero and changes to the negative direction before the cycle
-                    // ends.
+                    // ends at fast speed, from which the next cycle's reversal ramps down.
                     elapsedTime2 = 0;
                     while (elapsedTime2 <= rotationSpeedInterpolationInterval)
                     {
                         elapsedTime2 += Time.deltaTime;
-                        float rotationSpeed = Mathf.Lerp(0, slowRotationSpeed, elapsedTime2 / rotationSpeedInterpolationInterval);
+                        float rotationSpeed = Mathf.Lerp(0, fastRotationSpeed, elapsedTime2 / rotationSpeedInterpolationInterval);
                         transform.Rotate(new Vector3(0, 0, -rotationSpeed * Time.deltaTime));
                         yield return null;
                     }
@@ -299,7 +299,7 @@ public class MainCircle : MonoBehaviour
                     while (elapsedTime2 <= fastRotationSpeedInterval)
                     {
                         elapsedTime2 += Time.deltaTime;
-                        transform.Rotate(new Vector3(0, 0, -slowRotationSpeed * Time.deltaTime));
+                        transform.Rotate(new Vector3(0, 0, -fastRotationSpeed * Time.deltaTime));
                         yield return null;
                     }
 
