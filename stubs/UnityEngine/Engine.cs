@@ -68,10 +68,12 @@ namespace UnityEngine
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
+                    var pair = (colliders[i], colliders[j]);
                     Vector3 d = colliders[i].transform.position - colliders[j].transform.position;
-                    if (d.x * d.x + d.y * d.y >= (colliders[i].radius + colliders[j].radius) * (colliders[i].radius + colliders[j].radius)) continue;
-                    now.Add((colliders[i], colliders[j]));
-                    if (!touching.Contains((colliders[i], colliders[j]))) entered.Add((colliders[i], colliders[j]));
+                    float reach = colliders[i].radius + colliders[j].radius;
+                    if (d.x * d.x + d.y * d.y >= reach * reach) continue;
+                    now.Add(pair);
+                    if (!touching.Contains(pair)) entered.Add(pair);
                 }
             touching = now;
             // Sent to the scripts of both objects, disabled ones too.

@@ -17,9 +17,7 @@ namespace UnityEngine
         {
             GameObject clone = original.Clone(null);
             clone.name = original.name + "(Clone)";
-            foreach (GameObject o in clone.Tree())
-                foreach (Behaviour b in o.components.OfType<Behaviour>())
-                    if (b.enabled && o.activeInHierarchy) b.Send("OnEnable");
+            clone.SendOnEnable();
             return clone;
         }
 
@@ -58,10 +56,19 @@ namespace UnityEngine
             active = value;
             if (was == activeInHierarchy) return;
             // Activation enables the behaviours below; deactivation ends their coroutines.
+            if (value) SendOnEnable();
+            else
+                foreach (MonoBehaviour m in Tree().SelectMany(o => o.components.OfType<MonoBehaviour>())) m.coroutines.Clear();
+        }
+
+        /// <summary>
+        /// OnEnable for the enabled behaviours of the active objects from here down.
+        /// </summary>
+        internal void SendOnEnable()
+        {
             foreach (GameObject o in Tree())
                 foreach (Behaviour b in o.components.OfType<Behaviour>())
-                    if (!value && b is MonoBehaviour m) m.coroutines.Clear();
-                    else if (value && b.enabled && o.activeInHierarchy) b.Send("OnEnable");
+                    if (b.enabled && o.activeInHierarchy) b.Send("OnEnable");
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
@@ -204,7 +211,7 @@ namespace UnityEngine
             parent = newParent;
             newParent?.children.Add(this);
             position = worldPosition;
-            localAngle = worldAngle - (parent == null ? 0 : parent.angle);
+            eulerAngles = new Vector3(0, 0, worldAngle);
         }
 
         public void Rotate(Vector3 eulers) => localAngle += eulers.z;

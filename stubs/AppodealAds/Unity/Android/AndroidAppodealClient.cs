@@ -25,7 +25,7 @@ namespace AppodealAds.Unity.Android
         /// </summary>
         public bool isLoaded(int adTypes)
         {
-            bool loaded = (initializedTypes & Type(adTypes)) == Type(adTypes);
+            bool loaded = Loaded(adTypes);
             Console.WriteLine("Appodeal: " + Names(adTypes) + (loaded ? " loaded" : " not loaded"));
             return loaded;
         }
@@ -33,7 +33,7 @@ namespace AppodealAds.Unity.Android
         public void show(int adTypes)
         {
             string where = (adTypes & Appodeal.BANNER_BOTTOM) != 0 ? " at bottom" : "";
-            if ((initializedTypes & Type(adTypes)) != Type(adTypes))
+            if (!Loaded(adTypes))
             {
                 Console.WriteLine("Appodeal: " + Names(adTypes) + " not loaded, not shown");
                 return;
@@ -53,6 +53,8 @@ namespace AppodealAds.Unity.Android
         {
             Console.WriteLine("Appodeal: resumed for app key " + appKey);
         }
+
+        bool Loaded(int adTypes) => (initializedTypes & Type(adTypes)) == Type(adTypes);
 
         // A banner position stands for the banner.
         static int Type(int adTypes) =>
