@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class TapToPlay : MonoBehaviour
 {
     Text text;
-    int r = 1;
+    int fadeCount = 1;
 
     void Start()
     {
@@ -40,10 +40,10 @@ public class TapToPlay : MonoBehaviour
             yield return null;
         }
 
-        r = r + 1;
+        fadeCount = fadeCount + 1;
 
-        // r alternates parity, so targets go 0.25, 1, 0.25.
-        if (r % 2 == 0)
+        // fadeCount alternates parity, so targets go 0.25, 1, 0.25.
+        if (fadeCount % 2 == 0)
         {
             StartCoroutine(fade(1));
         }
