@@ -63,7 +63,6 @@ public class Knife : MonoBehaviour
             moving = false;
             gameManager.gameOver = true;
             transform.SetParent(collider.gameObject.transform);
-            gameManager.gameOver = true;
             
             GameObject.Find("Main Camera").GetComponent<UIManager>().showGameOverCanvas();
         }
